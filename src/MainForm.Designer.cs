@@ -65,7 +65,8 @@ namespace SupernovaPlanGenerator
             this._LongitudeInput.Maximum = 180;
             this._LongitudeInput.Value = 4.6056m;
             this._HemisphereInput.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this._HemisphereInput.DataSource = System.Enum.GetValues(typeof(SupernovaPlanGenerator.Model.Hemisphere));
+            this._HemisphereInput.Items.AddRange(new object[] { SupernovaPlanGenerator.Model.Hemisphere.North, SupernovaPlanGenerator.Model.Hemisphere.South });
+            this._HemisphereInput.SelectedIndex = 0;
             this._StartTimeInput.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this._StartTimeInput.CustomFormat = "yyyy-MM-dd HH:mm";
             this._MinAltInput.Maximum = 90;

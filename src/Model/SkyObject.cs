@@ -83,8 +83,7 @@ namespace SupernovaPlanGenerator.Model
         }
 
         /// <summary>
-        /// Samples altitude every interval seconds from the day's sunset until sunrise. The sunset
-        /// moved back a day is not used for the start time.
+        /// Samples altitude every interval seconds from the day's sunset until sunrise.
         /// </summary>
         public Dictionary<DateTime, double> AltAtNight(DateTime startTime, double interval, double lat, double lon)
         {
@@ -94,12 +93,12 @@ namespace SupernovaPlanGenerator.Model
             DateTime sunrise = Twilight.GetSunrise(startTime, lat, lon);
             DateTime sunset = Twilight.GetSunset(startTime, lat, lon);
 
-            time = sunset.AddSeconds(0);
-
             if (startTime < sunrise)
                 sunset = Twilight.GetSunset(startTime.AddDays(-1), lat, lon);
             else
                 sunrise = Twilight.GetSunrise(startTime.AddDays(1), lat, lon);
+
+            time = sunset.AddSeconds(0);
 
             while (time < sunrise)
             {

@@ -14,7 +14,7 @@ namespace SupernovaPlanGenerator.Model
         public new static List<SkyObject> LoadData()
         {
             HttpClient gilGamesh = new HttpClient();
-            byte[] response = gilGamesh.GetByteArrayAsync("http://www.supernova-list.example/astro/SupernovaConverter.php?style=json").Result;
+            byte[] response = gilGamesh.GetByteArrayAsync(System.Environment.GetEnvironmentVariable("SUPERNOVA_LIST_URL") ?? "http://www.supernova-list.example/astro/SupernovaConverter.php?style=json").Result;
             string source = Encoding.UTF8.GetString(response);
 
             var snByCarrabian = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Supernova>>(source);
