@@ -1,6 +1,9 @@
+using SupernovaPlanGenerator.GA;
 using SupernovaPlanGenerator.Model;
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 
 namespace SupernovaPlanGenerator
@@ -15,6 +18,11 @@ namespace SupernovaPlanGenerator
         /// The loaded targets that clear MinAlt tonight, as shown in the grid.
         /// </summary>
         private List<SkyObject> _Targets = new List<SkyObject>();
+
+        /// <summary>
+        /// Size of the gene pool; with 20 the GA renews one chromosome a cycle.
+        /// </summary>
+        private const int _PoolSize = 20;
 
         public MainForm()
         {
@@ -89,8 +97,53 @@ namespace SupernovaPlanGenerator
             AppendStatus("Loaded " + loaded.Count + " targets; " + _Targets.Count + " clear " + minAlt + "° tonight.");
         }
 
-        private void GenerateButton_Click(object sender, EventArgs e)
+        private async void GenerateButton_Click(object sender, EventArgs e)
         {
+            await GeneratePlan();
+        }
+
+        /// <summary>
+        /// Evolves a plan for the selected targets off the UI thread, showing the GA's status lines
+        /// as they come and then the plan.
+        /// </summary>
+        internal async Task GeneratePlan()
+        {
+            var sourceData = new SourceData();
+            sourceData.SetData("Latitude", Latitude);
+            sourceData.SetData("Longitude", Longitude);
+            sourceData.SetData("MinAlt", (double)_MinAltInput.Value);
+            sourceData.SetData("RefTime", _StartTimeInput.Value);
+            sourceData.SetData("Exposure", (int)_ExposureInput.Value);
+            sourceData.SetData("NumberOfExposures", (int)_NumberOfExposuresInput.Value);
+            sourceData.SetData("ExposureOverhead", (int)_ExposureOverheadInput.Value);
+            sourceData.SetData("Pause", (int)_PauseInput.Value);
+            sourceData.SetData("AvailableSlots", (int)_AvailableSlotsInput.Value);
+            sourceData.SetData("Hemisphere", Hemisphere);
+            sourceData.SetData("SelectedRows", _TargetsGrid.SelectedRows.Cast<DataGridViewRow>().ToList());
+            sourceData.SetData("SNData", _Targets);
+
+            var pool = new List<SequenceChromosome>();
+            while (pool.Count < _PoolSize)
+            {
+                var chromosome = new SequenceChromosome();
+                chromosome.Generate(sourceData, true);
+                if (!chromosome.Valid())
+                {
+                    // The GA's newcomer loop would never end on such data.
+                    AppendStatus("The " + _TargetsGrid.SelectedRows.Count + " selected targets cannot be placed in " + _AvailableSlotsInput.Value + " slots.");
+                    return;
+                }
+                pool.Add(chromosome);
+            }
+
+            var manager = new GAManager<SequenceChromosome>(pool, sourceData, message => Invoke(new Action(() => AppendStatus(message))))
+            {
+                TargetScore = pool[0].TargetScore()
+            };
+            _GenerateButton.Enabled = false;
+            SequenceChromosome plan = await Task.Run(() => manager.Cycle());
+            _GenerateButton.Enabled = true;
+            AppendStatus(plan == null ? "No plan found in which every target is high enough in its slot." : "Plan: " + plan.Display());
         }
 
         private void AppendStatus(string message)

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -52,6 +53,53 @@ namespace SupernovaPlanGenerator.Tests
                 server.Dispose();
                 form.LoadTargets();
                 Assert.Equal(2, form._StatusText.Lines.Count(line => line.StartsWith("Could not load the supernova list")));
+            }
+        }
+    
+        private static void Generate(MainForm form, params int[] rows)
+        {
+            form.LoadTargets();
+            foreach (int row in rows)
+            {
+                form._TargetsGrid.Rows[row].Selected = true;
+            }
+            Task generating = form.GeneratePlan();
+            while (!generating.IsCompleted)
+            {
+                Application.DoEvents();
+            }
+            generating.Wait();
+        }
+
+        [Fact]
+        public void GenerateShowsAPlanOfTheSelectedTargets()
+        {
+            using (new ListServer(_List))
+            using (MainForm form = NewForm())
+            {
+                form.Show();
+                Generate(form, 0, 2);
+
+                Assert.Contains(form._StatusText.Lines, line => line.StartsWith("Cycle 0/500."));
+                string plan = form._StatusText.Lines.Single(line => line.StartsWith("Plan: ")).Substring(6);
+                var slots = plan.Split(new[] { ", " }, StringSplitOptions.None);
+                Assert.Equal(20, slots.Length);
+                Assert.Equal(new[] { "SN Draco", "SN Polar" }, slots.Where(slot => slot != "P").OrderBy(name => name));
+            }
+        }
+
+        [Fact]
+        public void GenerateRefusesMoreTargetsThanTheSlotsHold()
+        {
+            using (new ListServer(_List))
+            using (MainForm form = NewForm())
+            {
+                form.Show();
+                form._AvailableSlotsInput.Value = 2;
+                Generate(form, 0, 1, 2);
+
+                Assert.Contains("The 3 selected targets cannot be placed in 2 slots.", form._StatusText.Text);
+                Assert.DoesNotContain(form._StatusText.Lines, line => line.StartsWith("Cycle") || line.StartsWith("Plan"));
             }
         }
     }
