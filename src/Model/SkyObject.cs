@@ -50,7 +50,8 @@ namespace SupernovaPlanGenerator.Model
         }
 
         /// <summary>
-        /// In the south the test is reversed, so it passes when the altitude is below alt.
+        /// Altitude is measured from the observer's horizon, so the test is the same in both
+        /// hemispheres.
         /// </summary>
         public bool IsAboveAltAtTime(DateTime time, double interval, double lat, double lon, double alt, Hemisphere hemisphere)
         {
@@ -60,7 +61,7 @@ namespace SupernovaPlanGenerator.Model
             }
             else
             {
-                return AltAtTime(time, lat, lon) < alt;
+                return AltAtTime(time, lat, lon) > alt;
             }
         }
 
@@ -77,7 +78,7 @@ namespace SupernovaPlanGenerator.Model
             }
             else
             {
-                return this.MinAltAtNight(startTime, interval, lat, lon) < alt;
+                return this.MaxAltAtNight(startTime, interval, lat, lon) > alt;
             }
             
         }
@@ -155,7 +156,7 @@ namespace SupernovaPlanGenerator.Model
             }
             int multValue = dec < 0 || value.TrimStart().StartsWith("-") ? -1 : 1;
 
-            double totalMinutesVal = double.Parse(decParts[0]);
+            double totalMinutesVal = Math.Abs(double.Parse(decParts[0]));
             double totalSecondsVal = double.Parse(decParts[1]);
             dec = dec + (multValue * (totalMinutesVal / 60)) + (multValue * (totalSecondsVal / 3600));
             return dec;

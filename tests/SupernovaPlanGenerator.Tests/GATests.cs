@@ -56,6 +56,14 @@ namespace SupernovaPlanGenerator.Tests
             Assert.Equal(1, Plan(1, 720, 43200, new Pause(), _Transiting).Evaluate());
             Assert.Equal(1, Plan(2, 43200, 300, _Transiting, _Transiting2).Evaluate());
             Assert.False(Plan(2, 43200, 300, _Transiting, _Transiting2).IsPerfect());
+
+            // Seen from Cape Town the transiting target is 56° up and the polar one never rises.
+            var south = Plan(1, 720, 300, _Transiting);
+            south.Latitude = -33.92;
+            south.hemisphere = Hemisphere.South;
+            Assert.Equal(1, south.Evaluate());
+            south.Sequence = new SlottableItem[] { _Polar };
+            Assert.Equal(0, south.Evaluate());
         }
 
         [Fact]

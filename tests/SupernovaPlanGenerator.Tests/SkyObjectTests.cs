@@ -58,7 +58,7 @@ namespace SupernovaPlanGenerator.Tests
         }
 
         [Fact]
-        public void AltitudeTestAtNightDependsOnHemisphere()
+        public void AltitudeTestAtNightHoldsInBothHemispheres()
         {
             // Circumpolar here: between about 51° and 53° all night.
             var target = new Supernova { Name = "SN Polar", RA = "02:31:49", DEC = "+89:15:51" };
@@ -66,8 +66,11 @@ namespace SupernovaPlanGenerator.Tests
 
             Assert.True(target.IsAboveAltAtNight(start, 720, _Latitude, _Longitude, 30, Hemisphere.North));
             Assert.False(target.IsAboveAltAtNight(start, 720, _Latitude, _Longitude, 60, Hemisphere.North));
-            Assert.True(target.IsAboveAltAtNight(start, 720, _Latitude, _Longitude, 60, Hemisphere.South));
-            Assert.False(target.IsAboveAltAtNight(start, 720, _Latitude, _Longitude, 30, Hemisphere.South));
+
+            // From Cape Town the polar target never rises, and one in the LMC clears 30°.
+            var lmc = new Supernova { Name = "SN LMC", RA = "05:23:34", DEC = "-69:45:22" };
+            Assert.False(target.IsAboveAltAtNight(start, 720, -33.92, 18.42, 30, Hemisphere.South));
+            Assert.True(lmc.IsAboveAltAtNight(start, 720, -33.92, 18.42, 30, Hemisphere.South));
         }
     }
 }
