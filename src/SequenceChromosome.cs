@@ -143,7 +143,12 @@ namespace SupernovaPlanGenerator
                 if (baby != null)
                     return baby;
                 else
-                    return this.Mytosis();
+                {
+                    // No valid child, so the offspring is a copy of this chromosome.
+                    Chromosome clone = this.Mytosis();
+                    clone.Sequence = ((SlottableItem[])this.Sequence).Clone();
+                    return clone;
+                }
             }
             else
             {
@@ -182,11 +187,12 @@ namespace SupernovaPlanGenerator
             // This is the same array as Sequence, so the swap changes it in place even when Valid
             // fails.
             SlottableItem[] newSeqArray = (SlottableItem[])this.Sequence;
-            if (new Random().Next(0, 100) <= MutationProbability * 100)
+            // One generator for all draws: back-to-back instances can share a clock seed.
+            Random random = new Random();
+            if (random.Next(0, 100) <= MutationProbability * 100)
             {
-                // The last slot is never chosen, as the upper bound is exclusive.
-                int idx1 = new Random().Next(0, newSeqArray.Length - 1);
-                int idx2 = new Random().Next(0, newSeqArray.Length - 1);
+                int idx1 = random.Next(0, newSeqArray.Length);
+                int idx2 = random.Next(0, newSeqArray.Length);
 
                 var t = newSeqArray[idx1];
                 var t2 = newSeqArray[idx2];
@@ -236,8 +242,7 @@ namespace SupernovaPlanGenerator
                         // attempt and it is retried.
                         for (int i = 0; i < selectedRows.Count; i++)
                         {
-                            // The last slot is never chosen for a target here.
-                            int idx = randomNumberGenerator.Next(0, ((SlottableItem[])this.Sequence).Length - 1);
+                            int idx = randomNumberGenerator.Next(0, ((SlottableItem[])this.Sequence).Length);
 
                             ((SlottableItem[])this.Sequence)[idx] = skyObjectsData.Where(x => x.Name.Equals(selectedRows[i].Cells["Name"].Value)).First();
                         }

@@ -76,6 +76,9 @@ namespace SupernovaPlanGenerator.Tests
                 var child = mother.CrossOver(father);
                 Assert.True(child == null || child.Valid());
             }
+
+            // No crossover with an all-pause partner is valid, so Reproduce gives a copy instead.
+            Assert.True(mother.Reproduce(Plan(2, 720, 300, new Pause(), new Pause(), new Pause(), new Pause(), new Pause())).Valid());
         }
 
         [Fact]
