@@ -13,8 +13,8 @@ namespace SupernovaPlanGenerator.Model
         /// </summary>
         public new static List<SkyObject> LoadData()
         {
-            HttpClient gilGamesh = new HttpClient();
-            byte[] response = gilGamesh.GetByteArrayAsync(System.Environment.GetEnvironmentVariable("SUPERNOVA_LIST_URL") ?? "http://www.supernova-list.example/astro/SupernovaConverter.php?style=json").Result;
+            HttpClient client = new HttpClient();
+            byte[] response = client.GetByteArrayAsync(System.Environment.GetEnvironmentVariable("SUPERNOVA_LIST_URL") ?? "http://www.supernova-list.example/astro/SupernovaConverter.php?style=json").Result;
             string source = Encoding.UTF8.GetString(response);
 
             var snByCarrabian = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Supernova>>(source);
