@@ -145,7 +145,7 @@ namespace SupernovaPlanGenerator
                 else
                 {
                     // No valid child, so the offspring is a copy of this chromosome.
-                    Chromosome clone = this.Mytosis();
+                    Chromosome clone = this.Mitosis();
                     clone.Sequence = ((SlottableItem[])this.Sequence).Clone();
                     return clone;
                 }
@@ -158,22 +158,22 @@ namespace SupernovaPlanGenerator
 
         public override Chromosome CrossOver(Chromosome otherGene)
         {
-            if (new Random().Next(0, 100) <= CorssOverProbability * 100)
+            if (new Random().Next(0, 100) <= CrossOverProbability * 100)
             {
                 SlottableItem[] mySequenceArray = (SlottableItem[])this.Sequence;
                 SlottableItem[] otherSequenceArray = (SlottableItem[])otherGene.Sequence;
                 // Next's upper bound is exclusive, so the break point is from 0 to Length - 2 and
                 // at least the last slot comes from the other parent.
-                int beakPoint = new Random().Next(0, mySequenceArray.Length - 1);
+                int breakPoint = new Random().Next(0, mySequenceArray.Length - 1);
                 SlottableItem[] newSeq = new SlottableItem[mySequenceArray.Length];
-                Array.Copy(mySequenceArray, 0, newSeq, 0, beakPoint);
-                Array.Copy(otherSequenceArray, beakPoint, newSeq, beakPoint, mySequenceArray.Length - beakPoint);
+                Array.Copy(mySequenceArray, 0, newSeq, 0, breakPoint);
+                Array.Copy(otherSequenceArray, breakPoint, newSeq, breakPoint, mySequenceArray.Length - breakPoint);
 
                 // Single-point crossover often duplicates or drops targets, so only a child that
                 // passes Valid is kept.
                 if (Valid(newSeq))
                 {
-                    Chromosome child = this.Mytosis();
+                    Chromosome child = this.Mitosis();
                     child.Sequence = newSeq;
                     return child;
                 }
@@ -272,7 +272,7 @@ namespace SupernovaPlanGenerator
         /// Copies settings only; the new chromosome has an empty array of NumberOfSlots that the
         /// caller fills.
         /// </summary>
-        public override Chromosome Mytosis()
+        public override Chromosome Mitosis()
         {
             return new SequenceChromosome(this.NumberOfSlots)
             {

@@ -9,7 +9,7 @@ namespace SupernovaPlanGenerator.GA
 	public abstract class Chromosome
 	{
 		public static double MutationProbability = 0.15;
-		public static double CorssOverProbability = 0.5;
+		public static double CrossOverProbability = 0.5;
 		public static double FertilityProbability = 1;
 
 		/// <summary>
@@ -30,7 +30,7 @@ namespace SupernovaPlanGenerator.GA
 		public abstract Chromosome CrossOver(Chromosome otherGene);
 		public abstract void Mutate();
 		public abstract void Generate(SourceData SourceData, bool generateSequence = false);
-		public abstract Chromosome Mytosis();
+		public abstract Chromosome Mitosis();
 
 		public abstract String Display();
 	}
