@@ -108,7 +108,7 @@ namespace SupernovaPlanGenerator
         public override int Evaluate()
         {
             int score = 0;
-            DateTime time = this.RefTime.AddDays(0);
+            DateTime time = this.RefTime;
 
             foreach (SlottableItem item in (SlottableItem[])this.Sequence)
             {

@@ -6,18 +6,16 @@ namespace SupernovaPlanGenerator.GA
 	{
 		public static double GetMedian(int[] array)
 		{
-			int[] tempArray = array;
-			int count = tempArray.Length;
-			// Sorts the caller's array in place, because tempArray is the same array. An empty
-			// array throws on indexing.
-			Array.Sort(tempArray);
+			int count = array.Length;
+			// Sorts the caller's array in place. An empty array throws on indexing.
+			Array.Sort(array);
 			double result = 0;
 			// count is even if divisible by 2
 			if (count % 2 == 0)
 			{
 				// calculate average of center values
-				int a = tempArray[(count / 2) - 1];
-				int b = tempArray[(count / 2)];
+				int a = array[(count / 2) - 1];
+				int b = array[(count / 2)];
 
 				// Example: for {1,2,3,4} this gives (2+3)/2.0 = 2.5.
 				result = (a + b) / 2.0;
@@ -25,7 +23,7 @@ namespace SupernovaPlanGenerator.GA
 			else
 			{
 
-				result = tempArray[count / 2];
+				result = array[count / 2];
 			}
 			return result;
 		}

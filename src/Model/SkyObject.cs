@@ -99,7 +99,7 @@ namespace SupernovaPlanGenerator.Model
             else
                 sunrise = Twilight.GetSunrise(startTime.AddDays(1), lat, lon);
 
-            time = sunset.AddSeconds(0);
+            time = sunset;
 
             while (time < sunrise)
             {

@@ -13,13 +13,13 @@ namespace SupernovaPlanGenerator.Model
         {
             
             var location = new Innovative.SolarCalculator.SolarTimes(day, lat, lon);
-            return Convert.ToDateTime(location.Sunrise);
+            return location.Sunrise;
         }
 
         public static DateTime GetSunset(DateTime day, double lat, double lon)
         {
             var location = new Innovative.SolarCalculator.SolarTimes(day, lat, lon);
-            return Convert.ToDateTime(location.Sunset);
+            return location.Sunset;
         }
     }
 }
